@@ -69,12 +69,20 @@ namespace WpfSplineInterpolationCS
 
         private void tbnDrawDerivateOfBezierSegment_Click(object sender, RoutedEventArgs e)
         {
-
+            ClearAllLines();
+            PointCollection BezierPoints = BezierFunction(MouseDownPointCollection, 0.05);
+            PlotPoints(BezierPoints);
+            GenerateSlopes(BezierPoints, DerivateBezierFunction(MouseDownPointCollection, 0.05));
         }
 
         private void btnDrawDerivativeOfBezierCurveAtPointT_Click(object sender, RoutedEventArgs e)
         {
-
+            double t;
+            if (double.TryParse(txtBezierDerivativeAtPointT.Text, out t))
+            {
+                cnvMain.Children.Add(GetDerivativeAtPoint(t, MouseDownPointCollection));
+                txtDerivativeAngle.Text = "Angle: " + GetDerivativeAngleAtPoint(t, MouseDownPointCollection);
+            }
         }
 
         private void btnDrawRationalBezierSegment_Click(object sender, RoutedEventArgs e)
@@ -182,7 +190,7 @@ namespace WpfSplineInterpolationCS
                 slope = pp[i].Y / pp[i].X;
 
                 Line Connector = new Line();
-                Connector.Stroke = Brushes.Black;
+                Connector.Stroke = Brushes.Yellow;
                 Connector.StrokeThickness = 2;
                 Connector.X1 = p[i].X;
                 Connector.Y1 = p[i].Y;
