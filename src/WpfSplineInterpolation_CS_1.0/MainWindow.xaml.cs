@@ -955,7 +955,7 @@ namespace WpfSplineInterpolationCS
         private PointCollection BSplineFunction(PointCollection p, double StepSize, double[] knotvector, int Degree)
         {
             PointCollection BSplinePoints = new PointCollection();
-            for (double t = 0; t <= 1; t += StepSize)
+            for (double t = knotvector[Degree]; t < knotvector[p.Count]; t += StepSize)
             {
                 BSplinePoints.Add(BSplinePoint(t, p, knotvector, Degree));
             }
