@@ -70,6 +70,7 @@ namespace WpfSplineInterpolationCS
         private void tbnDrawDerivateOfBezierSegment_Click(object sender, RoutedEventArgs e)
         {
             ClearAllLines();
+            if (MouseDownPointCollection.Count < 2) return;
             PointCollection BezierPoints = BezierFunction(MouseDownPointCollection, 0.05);
             PlotPoints(BezierPoints);
             GenerateSlopes(BezierPoints, DerivateBezierFunction(MouseDownPointCollection, 0.05));
@@ -78,7 +79,7 @@ namespace WpfSplineInterpolationCS
         private void btnDrawDerivativeOfBezierCurveAtPointT_Click(object sender, RoutedEventArgs e)
         {
             double t;
-            if (double.TryParse(txtBezierDerivativeAtPointT.Text, out t))
+            if (double.TryParse(txtBezierDerivativeAtPointT.Text, out t) && MouseDownPointCollection.Count > 1)
             {
                 cnvMain.Children.Add(GetDerivativeAtPoint(t, MouseDownPointCollection));
                 txtDerivativeAngle.Text = "Angle: " + GetDerivativeAngleAtPoint(t, MouseDownPointCollection);
@@ -140,6 +141,11 @@ namespace WpfSplineInterpolationCS
             }
             double[] knotvector = d.ToArray();
             int Degree = (knotvector.Length - 1) - MouseDownPointCollection.Count;
+            if (Degree < 0)
+            {
+                MessageBox.Show("Dont compute. The number of knots must be at least the number of control points + 1");
+                return;
+            }
             PlotPoints(BSplineFunction(MouseDownPointCollection, 0.05, knotvector, Degree));
         }
 
@@ -233,6 +239,7 @@ namespace WpfSplineInterpolationCS
             // Dimension is dependent from pointcollection
             PointCollection BezierPoints = new PointCollection();
             double[] BernNumbers = null;
+            if (p.Count == 0) return BezierPoints;
 
             for (double t = 0; t <= 1; t += StepSize)
             {
@@ -438,6 +445,7 @@ namespace WpfSplineInterpolationCS
         {
             PointCollection BezierPoints = new PointCollection();
             double[] BernNumbers = null;
+            if (p.Count == 0) return BezierPoints;
 
             for (double t = 0; t <= 1; t += StepSize)
             {
@@ -811,6 +819,7 @@ namespace WpfSplineInterpolationCS
         PointCollection LargrangianInterpolation(PointCollection p, double StepSize = 0.01)
         {
             PointCollection LagrangePoints = new PointCollection();
+            if (p.Count == 0) return LagrangePoints;
 
             for (double t = 0; t <= 1; t += StepSize)
             {
@@ -901,7 +910,7 @@ namespace WpfSplineInterpolationCS
                 }
 
             }
-            Result.Add(Result[0]);
+            if (Result.Count != 0) Result.Add(Result[0]);
 
             return Result;
         }
@@ -959,7 +968,7 @@ namespace WpfSplineInterpolationCS
             {
                 BSplinePoints.Add(BSplinePoint(t, p, knotvector, Degree));
             }
-            if (!BSplinePoints.Contains(p[p.Count - 1])) BSplinePoints.Add(p[p.Count - 1]);
+            if (p.Count != 0 && !BSplinePoints.Contains(p[p.Count - 1])) BSplinePoints.Add(p[p.Count - 1]);
             return BSplinePoints;
         }
 
