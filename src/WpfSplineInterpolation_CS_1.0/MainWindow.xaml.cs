@@ -433,10 +433,10 @@ namespace WpfSplineInterpolationCS
 
             slope = y / x;
 
-            dynamic X1 = BezierPoints[0].X;
-            dynamic Y1 = BezierPoints[0].Y;
-            dynamic X2 = BezierPoints[0].X + 10;
-            dynamic Y2 = BezierPoints[0].Y + 10 * slope;
+            double X1 = BezierPoints[0].X;
+            double Y1 = BezierPoints[0].Y;
+            double X2 = BezierPoints[0].X + 10;
+            double Y2 = BezierPoints[0].Y + 10 * slope;
             return AngleInDegree(new Point(X1, Y1), new Point(X2, Y2));
 
         }
@@ -974,7 +974,7 @@ namespace WpfSplineInterpolationCS
 
         private Point BSplinePoint(double t, PointCollection ControlPoints, double[] KnotVector, int Degree)
         {
-            dynamic dimension = Degree + ControlPoints.Count + 1;
+            int dimension = Degree + ControlPoints.Count + 1;
             if (dimension != KnotVector.Length)
             {
                 MessageBox.Show("Dont compute. The degree + Number of control points + 1 != number of knots");
