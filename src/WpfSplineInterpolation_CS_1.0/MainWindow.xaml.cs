@@ -18,10 +18,10 @@ namespace WpfSplineInterpolationCS
         public MainWindow()
         {
             InitializeComponent();
-            double[] KontenVektor = new double[] { 0, 0, 0, 1, 2, 3, 4, 4, 5, 5, 5 };
+            double[] KnotenVektor = new double[] { 0, 0, 0, 1, 2, 3, 4, 4, 5, 5, 5 };
             int degree = 2;
             double myT = 2.5;
-            double d1 = BasisFunction(4, 2, KontenVektor, myT);
+            double d1 = BasisFunction(4, 2, KnotenVektor, myT);
 
             lstRationalBezierSegment.ItemsSource = ListOfBezierWeights;
             lstBesselOverhauserPoints.ItemsSource = ListOfBezierWeights;
@@ -117,7 +117,7 @@ namespace WpfSplineInterpolationCS
         private void btnDrawLagrangeInterpolation_Click(object sender, RoutedEventArgs e)
         {
             ClearAllLines();
-            PlotPoints(LargrangianInterpolation(MouseDownPointCollection, 0.01));
+            PlotPoints(LagrangianInterpolation(MouseDownPointCollection, 0.01));
         }
 
         private void btnCalculateConvexHull_Click(object sender, RoutedEventArgs e)
@@ -206,16 +206,16 @@ namespace WpfSplineInterpolationCS
             }
         }
 
-        private double AngleInDegree(Point start, Point endd)
+        private double AngleInDegree(Point start, Point end)
         {
-            double angle = (Math.Atan2(start.Y - endd.Y, endd.X - start.X)) * 180 / Math.PI;
+            double angle = (Math.Atan2(start.Y - end.Y, end.X - start.X)) * 180 / Math.PI;
             return angle;
 
         }
 
-        private double AngleInRadianer(Point start, Point endd)
+        private double AngleInRadianer(Point start, Point end)
         {
-            double angle = (Math.Atan2(start.Y - endd.Y, endd.X - start.X)) * 180 / Math.PI;
+            double angle = (Math.Atan2(start.Y - end.Y, end.X - start.X)) * 180 / Math.PI;
             return angle;
 
         }
@@ -229,7 +229,7 @@ namespace WpfSplineInterpolationCS
             return Point1;
         }
 
-        private double GetEucledianDistance(Point p1, Point p2)
+        private double GetEuclideanDistance(Point p1, Point p2)
         {
             return Math.Sqrt(Math.Pow((p1.X - p2.X), 2) + Math.Pow((p1.Y - p2.Y), 2));
         }
@@ -816,7 +816,7 @@ namespace WpfSplineInterpolationCS
             return new Point(x, y);
         }
 
-        PointCollection LargrangianInterpolation(PointCollection p, double StepSize = 0.01)
+        PointCollection LagrangianInterpolation(PointCollection p, double StepSize = 0.01)
         {
             PointCollection LagrangePoints = new PointCollection();
             if (p.Count == 0) return LagrangePoints;
@@ -836,15 +836,15 @@ namespace WpfSplineInterpolationCS
             PointCollection UpperPoints = new PointCollection();
             PointCollection LowerPoints = new PointCollection();
             PointCollection ResultPoints = new PointCollection();
-            PointCollection RefindedPoints = new PointCollection();
+            PointCollection RefinedPoints = new PointCollection();
 
             foreach (Point p in points)
             {
-                if (!RefindedPoints.Contains(p)) RefindedPoints.Add(p);
+                if (!RefinedPoints.Contains(p)) RefinedPoints.Add(p);
             }
 
             PointCollection Result = new PointCollection();
-            UpperPoints = SortPoints(RefindedPoints, true);
+            UpperPoints = SortPoints(RefinedPoints, true);
 
             LowerPoints = UpperPoints;
 
