@@ -19,7 +19,6 @@ namespace WpfSplineInterpolationCS
         {
             InitializeComponent();
             double[] KnotenVektor = new double[] { 0, 0, 0, 1, 2, 3, 4, 4, 5, 5, 5 };
-            int degree = 2;
             double myT = 2.5;
             double d1 = BasisFunction(4, 2, KnotenVektor, myT);
 
@@ -41,8 +40,7 @@ namespace WpfSplineInterpolationCS
 
         private void cnvMain_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            Point Point1 = new Point();
-            Point1 = e.MouseDevice.GetPosition(cnvMain);
+            Point Point1 = e.MouseDevice.GetPosition(cnvMain);
             RationalBezierPoint SelectionPoint = new RationalBezierPoint();
             RationalBezierPoint SelectionPoint2 = new RationalBezierPoint();
 
@@ -50,8 +48,7 @@ namespace WpfSplineInterpolationCS
             SelectionPoint.OverhauserWeight = ListOfBezierWeights.Count + 1;
             ListOfBezierWeights.Add(SelectionPoint);
             MouseDownPointCollection.Add(Point1);
-            double RadiusOfPoint = 0;
-            RadiusOfPoint = 2.5;
+            double RadiusOfPoint = 2.5;
             Ellipse Kreis = new Ellipse();
             Kreis.Fill = Brushes.Red;
             Kreis.Width = RadiusOfPoint * 2;
@@ -190,10 +187,7 @@ namespace WpfSplineInterpolationCS
         {
             for (int i = 0; i <= pp.Count - 1; i++)
             {
-                double slope = 0;
-
-
-                slope = pp[i].Y / pp[i].X;
+                double slope = pp[i].Y / pp[i].X;
 
                 Line Connector = new Line();
                 Connector.Stroke = Brushes.Yellow;
@@ -246,8 +240,6 @@ namespace WpfSplineInterpolationCS
                 BernNumbers = AllBernstein(p.Count, t);
                 double x = 0;
                 double y = 0;
-                x = 0;
-                y = 0;
 
                 for (int i = 0; i <= p.Count - 1; i++)
                 {
@@ -272,8 +264,7 @@ namespace WpfSplineInterpolationCS
             double[] Bernstein = new double[n];
             Bernstein[0] = 1;
 
-            double nenner = 0;
-            nenner = 1 - u;
+            double nenner = 1 - u;
 
             double left = 0;
             double ff = 0;
@@ -332,15 +323,12 @@ namespace WpfSplineInterpolationCS
         private Point PointBezierFunction(PointCollection p, double StepSize)
         {
             // Dimension is dependent from pointcollection
-            PointCollection BezierPoints = new PointCollection();
             double[] BernNumbers = null;
             double x = 0;
             double y = 0;
             double t = StepSize;
 
             BernNumbers = AllBernstein(p.Count, t);
-            x = 0;
-            y = 0;
 
             for (int i = 0; i <= p.Count - 1; i++)
             {
@@ -360,8 +348,6 @@ namespace WpfSplineInterpolationCS
             double y = 0;
 
             BernNumbers = AllBernstein(p.Count, k);
-            x = 0;
-            y = 0;
 
             for (int i = 0; i <= p.Count - 1; i++)
             {
@@ -382,9 +368,7 @@ namespace WpfSplineInterpolationCS
                 y += BernNumbers[i] * p[i].Y;
             }
 
-            double slope = 0;
-
-            slope = y / x;
+            double slope = y / x;
 
             Line Connector = new Line();
             Connector.Stroke = Brushes.DarkGreen;
@@ -407,8 +391,6 @@ namespace WpfSplineInterpolationCS
             double y = 0;
 
             BernNumbers = AllBernstein(p.Count, k);
-            x = 0;
-            y = 0;
 
             for (int i = 0; i <= p.Count - 1; i++)
             {
@@ -429,9 +411,7 @@ namespace WpfSplineInterpolationCS
                 y += BernNumbers[i] * p[i].Y;
             }
 
-            double slope = 0;
-
-            slope = y / x;
+            double slope = y / x;
 
             double X1 = BezierPoints[0].X;
             double Y1 = BezierPoints[0].Y;
@@ -452,8 +432,6 @@ namespace WpfSplineInterpolationCS
                 BernNumbers = RationalBasisFunction(p.Count, t, Weight);
                 double x = 0;
                 double y = 0;
-                x = 0;
-                y = 0;
 
                 for (int i = 0; i <= p.Count - 1; i++)
                 {
@@ -474,9 +452,7 @@ namespace WpfSplineInterpolationCS
 
         private double[] AllDerivateBernstein(int n, double u)
         {
-            double[] Bern = null;
-
-            Bern = AllBernstein(n - 1, u);
+            double[] Bern = AllBernstein(n - 1, u);
             double[] Bernstein = new double[n];
 
             for (int i = 0; i <= n - 1; i++)
@@ -504,11 +480,9 @@ namespace WpfSplineInterpolationCS
                 return null;
             }
 
-            double[] Basis = null;
-            Basis = AllBernstein(n, u);
+            double[] Basis = AllBernstein(n, u);
             double[] Rational = new double[n];
             double NennerSumme = 0;
-            NennerSumme = 0;
 
             for (int k = 0; k <= n - 1; k++)
             {
@@ -784,8 +758,7 @@ namespace WpfSplineInterpolationCS
         {
             double L = 1;
             double ti = 0;
-            double tk = 0;
-            tk = k / (n - 1.0);
+            double tk = k / (n - 1.0);
 
             for (int i = 0; i <= n - 1; i++)
             {
@@ -804,8 +777,6 @@ namespace WpfSplineInterpolationCS
             int n = p.Count;
             double x = 0;
             double y = 0;
-            x = 0;
-            y = 0;
 
             for (int k = 0; k <= n - 1; k++)
             {
@@ -917,8 +888,7 @@ namespace WpfSplineInterpolationCS
 
         int WhichSide(Point PointToBeEvaluated, Point StartPointOnLine, Point EndPointOnLine)
         {
-            double Orientation = 0;
-            Orientation = (PointToBeEvaluated.Y - StartPointOnLine.Y) * (EndPointOnLine.X - StartPointOnLine.X) - (EndPointOnLine.Y - StartPointOnLine.Y) * (PointToBeEvaluated.X - StartPointOnLine.X);
+            double Orientation = (PointToBeEvaluated.Y - StartPointOnLine.Y) * (EndPointOnLine.X - StartPointOnLine.X) - (EndPointOnLine.Y - StartPointOnLine.Y) * (PointToBeEvaluated.X - StartPointOnLine.X);
 
             if (Orientation > 0)
             {
