@@ -163,7 +163,7 @@ namespace WpfSplineInterpolationCS
 
         private void ClearAllLines()
         {
-            for (int i = cnvMain.Children.Count - 1; i >= 0; i += -1)
+            for (int i = cnvMain.Children.Count - 1; i >= 0; i--)
             {
                 if (cnvMain.Children[i] is Line)
                 {
@@ -174,7 +174,7 @@ namespace WpfSplineInterpolationCS
 
         private void RemoveImage()
         {
-            for (int i = cnvMain.Children.Count - 1; i >= 0; i += -1)
+            for (int i = cnvMain.Children.Count - 1; i >= 0; i--)
             {
                 if (cnvMain.Children[i] is Image)
                 {
@@ -819,7 +819,7 @@ namespace WpfSplineInterpolationCS
 
             LowerPoints = UpperPoints;
 
-            for (int i = UpperPoints.Count - 1; i >= 0; i += -1)
+            for (int i = UpperPoints.Count - 1; i >= 0; i--)
             {
                 ResultPoints.Add(UpperPoints[i]);
             }
@@ -832,7 +832,7 @@ namespace WpfSplineInterpolationCS
             {
                 Status = WhichSide(LowerPoints[Counter + 1], LowerPoints[Counter], LowerPoints[Counter + 2]);
 
-                if ((Status == -1) | (Status == 0))
+                if ((Status == -1) || (Status == 0))
                 {
                     LowerPoints.RemoveAt(Counter + 1);
                     Counter = 0;
@@ -853,7 +853,7 @@ namespace WpfSplineInterpolationCS
             {
                 Status = WhichSide(ResultPoints[Counter + 1], ResultPoints[Counter], ResultPoints[Counter + 2]);
 
-                if ((Status == -1) | (Status == 0))
+                if ((Status == -1) || (Status == 0))
                 {
                     ResultPoints.RemoveAt(Counter + 1);
                     Counter = 0;
